@@ -418,7 +418,6 @@ namespace ZkUSB_SLK
                         if (ret == zkfp.ZKFP_ERR_OK)
                         {
                             MessageBox.Show(String.Format("O dedo introduzido já se encontra registado noutro utilizador!"));
-                            RegTmp = null;
                             break;
                         }
                         // From the second capture on, each capture must match the one stored just
@@ -451,6 +450,7 @@ namespace ZkUSB_SLK
                             // RegTmp and sets cbRegTmp to its length.
                             if (zkfp.ZKFP_ERR_OK == (ret = zkfp2.DBMerge(mDBHandle, RegTmps[0], RegTmps[1], RegTmps[2], RegTmp, ref cbRegTmp)))
                             {
+                                zkfp2.DBAdd(mDBHandle, iFid, RegTmp);
                                 iFid++;
 
                                 // The merged template is returned as a single row with index 0,

@@ -90,6 +90,17 @@ namespace ZkUSB_SLK.Tests
         }
 
         [Fact]
+        public void FingerAlreadyEnrolledOnTheConnectionIsRejected()
+        {
+            LayFingers(1, 1, 1, 1, 2, 2, 2);
+            Assert.True(device.ConnectCOM());
+
+            Assert.Single(Enroll().Rows.Cast<DataRow>());
+            Assert.Empty(Enroll().Rows);
+            Assert.Single(Enroll().Rows.Cast<DataRow>());
+        }
+
+        [Fact]
         public void ConnectWithNoReaderAttachedAnswersFalse()
         {
             Environment.SetEnvironmentVariable("ZKFP_READER", null);

@@ -121,6 +121,17 @@ namespace libzkfpcsharp
             return zkfperrdef.ZKFP_ERR_OK;
         }
 
+        public static int DBAdd(IntPtr dbHandle, int fid, byte[] template)
+        {
+            byte[] finger = Finger(template);
+            if (finger == null || !databases.ContainsKey(dbHandle))
+            {
+                return ERR_FAIL;
+            }
+            databases[dbHandle][fid] = finger;
+            return zkfperrdef.ZKFP_ERR_OK;
+        }
+
         public static int DBIdentify(IntPtr dbHandle, byte[] template, ref int fid, ref int score)
         {
             byte[] finger = Finger(template);
