@@ -75,10 +75,6 @@ namespace libzkfpcsharp
 
         public static int GetParameters(IntPtr devHandle, int code, byte[] paramValue, ref int size)
         {
-            if (code != 1 && code != 2 || size < 4)
-            {
-                return ERR_FAIL;
-            }
             BitConverter.GetBytes(code == 1 ? IMAGE_WIDTH : IMAGE_HEIGHT).CopyTo(paramValue, 0);
             size = 4;
             return zkfperrdef.ZKFP_ERR_OK;
@@ -86,10 +82,6 @@ namespace libzkfpcsharp
 
         public static bool ByteArray2Int(byte[] buf, ref int value)
         {
-            if (buf.Length < 4)
-            {
-                return false;
-            }
             value = BitConverter.ToInt32(buf, 0);
             return true;
         }
