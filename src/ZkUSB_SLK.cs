@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Threading;
 using libzkfpcsharp;
 using DeviceConnections;
 using AccessUtils;
@@ -21,6 +22,8 @@ namespace ZkUSB_SLK
         private IntPtr mDBHandle = IntPtr.Zero;
 
         private const int REGISTER_FINGER_COUNT = 3;
+        private const int CAPTURE_POLL_INTERVAL = 200;
+        private const int CAPTURE_TIMEOUT = 30000;
 
         /// <summary>
         /// FPBuffer is allocated in ConnectCOM from the reported image size and stays null until
@@ -112,8 +115,8 @@ namespace ZkUSB_SLK
 
                 int nCount;
                 // Init must succeed before any other zkfp2 call. On every failure path after it,
-                // Terminate or CloseDevice undoes what was opened, so a later ConnectCOM starts
-                // from a clean state.
+                // CloseDevice, once the device is open, and Terminate undo what was opened, so a
+                // later ConnectCOM starts from a clean state.
                 if ((ret = zkfp2.Init()) == zkfperrdef.ZKFP_ERR_OK)
                 {
                     nCount = zkfp2.GetDeviceCount();
@@ -126,20 +129,22 @@ namespace ZkUSB_SLK
                         if ((mDevHandle = zkfp2.OpenDevice(0)) == IntPtr.Zero)
                         {
                             base.LogMessage("OpenDevice fail");
+                            zkfp2.Terminate();
                             _connected = false;
                             return false;
 
                         }
                         // The in-memory template database is used during enrollment for duplicate
                         // lookup, matching and merging. If it cannot be created, the device just
-                        // opened is closed and its handle cleared, so no open handle is left
-                        // behind.
+                        // opened is closed and its handle cleared, and the library is released,
+                        // so no open handle is left behind.
                         if ((mDBHandle = zkfp2.DBInit()) == IntPtr.Zero)
                         {
                             base.LogMessage("Init DB fail");
                            
                             zkfp2.CloseDevice(mDevHandle);
                             mDevHandle = IntPtr.Zero;
+                            zkfp2.Terminate();
                             _connected = false;
                             return false;
                         }
@@ -200,9 +205,9 @@ namespace ZkUSB_SLK
         }
 
         /// <summary>
-        /// Marks the device disconnected first, then releases the library and the device handle,
-        /// and reports the disconnection. mDevHandle keeps its old value, so a new ConnectCOM is
-        /// needed before the next enrollment. mDBHandle is not freed here.
+        /// Marks the device disconnected first, then frees the template database, closes the
+        /// device, releases the library and reports the disconnection. mDevHandle and mDBHandle
+        /// keep their old values, so a new ConnectCOM is needed before the next enrollment.
         /// </summary>
         public override bool Disconnect()
         {
@@ -210,8 +215,9 @@ namespace ZkUSB_SLK
             {
                
                 _connected = false;
-                zkfp2.Terminate();
+                zkfp2.DBFree(mDBHandle);
                 zkfp2.CloseDevice(mDevHandle);
+                zkfp2.Terminate();
                 
                 DisconnectedDevice(this, _idDevice);
                 return true;
@@ -379,8 +385,8 @@ namespace ZkUSB_SLK
         /// Enrolls one finger from three captures on the device opened by ConnectCOM. It relies on
         /// mDevHandle, mDBHandle, FPBuffer and the RegTmps slots set up there, so ConnectCOM must
         /// succeed first. The result has columns "index" and "template". It has one row on success,
-        /// no rows when the finger is already registered or the merge fails, and is a column-less
-        /// table if an exception occurs.
+        /// no rows when the finger is already registered, the merge fails or no finger is laid on
+        /// the reader for CAPTURE_TIMEOUT ms, and is a column-less table if an exception occurs.
         /// </summary>
         public override DataTable ReadFingerPrintZKUSBv10()
         {
@@ -393,10 +399,10 @@ namespace ZkUSB_SLK
                 RegisterCount = 0;
                 cbRegTmp = 0;
 
-                // Loops until three matching captures are stored or the finger is rejected. A
-                // failed capture does not advance RegisterCount, so the loop keeps polling the
-                // reader with no timeout and no exit other than a successful enrollment or a
-                // duplicate finger.
+                // Loops until three matching captures are stored, the finger is rejected or no
+                // finger comes for CAPTURE_TIMEOUT ms. A failed capture does not advance
+                // RegisterCount; the reader is polled again every CAPTURE_POLL_INTERVAL ms.
+                int waited = 0;
                 while (RegisterCount < REGISTER_FINGER_COUNT)
                 {
                     cbCapTmp = 2048;
@@ -409,6 +415,7 @@ namespace ZkUSB_SLK
                     if (ret == zkfp.ZKFP_ERR_OK) // Test if the capture is correct
                     {
                         ret = zkfp.ZKFP_ERR_OK;
+                        waited = 0;
 
                         int fid = 0, score = 0;
                         // Each capture is first looked up in the database opened at connect. Any
@@ -469,6 +476,15 @@ namespace ZkUSB_SLK
                             MessageBox.Show(String.Format("Coloque o dedo novamente mais {0} vezes", 3 - RegisterCount));
                             continue;
                         }
+                    }
+                    else
+                    {
+                        waited += CAPTURE_POLL_INTERVAL;
+                        if (waited > CAPTURE_TIMEOUT)
+                        {
+                            break;
+                        }
+                        Thread.Sleep(CAPTURE_POLL_INTERVAL);
                     }
 
                 }	

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DeviceConnections;
 using Xunit;
@@ -98,6 +99,17 @@ namespace ZkUSB_SLK.Tests
             Assert.Single(Enroll().Rows.Cast<DataRow>());
             Assert.Empty(Enroll().Rows);
             Assert.Single(Enroll().Rows.Cast<DataRow>());
+        }
+
+        [Fact]
+        public async Task EnrollmentEndsWithNoRowWhenNoFingerIsLaid()
+        {
+            Assert.True(device.ConnectCOM());
+
+            Task<DataTable> enrollment = Task.Run(() => device.ReadFingerPrintZKUSBv10());
+
+            Assert.Same(enrollment, await Task.WhenAny(enrollment, Task.Delay(TimeSpan.FromSeconds(60))));
+            Assert.Empty((await enrollment).Rows);
         }
 
         [Fact]

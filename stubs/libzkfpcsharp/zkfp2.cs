@@ -93,6 +93,11 @@ namespace libzkfpcsharp
             return dbHandle;
         }
 
+        public static int DBFree(IntPtr dbHandle)
+        {
+            return databases.Remove(dbHandle) ? zkfperrdef.ZKFP_ERR_OK : ERR_FAIL;
+        }
+
         /// <summary>
         /// Takes the next finger off the reader: its bytes go to the image buffer, its template
         /// to the caller's buffer, and size is set to the template's length.
