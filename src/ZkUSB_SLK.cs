@@ -473,7 +473,7 @@ namespace ZkUSB_SLK
                         {
                             // Tells the user how many captures remain. After the first good
                             // capture RegisterCount is 1, so the prompt shows 3 - 1 = 2 more.
-                            MessageBox.Show(String.Format("Coloque o dedo novamente mais {0} vezes", 3 - RegisterCount));
+                            MessageBox.Show(String.Format("Coloque o dedo novamente mais {0} vezes", REGISTER_FINGER_COUNT - RegisterCount));
                             continue;
                         }
                     }
