@@ -443,9 +443,6 @@ namespace ZkUSB_SLK
                         // without lengths.
                         Array.Copy(CapTmp, RegTmps[RegisterCount], cbCapTmp);
 
-                        string strBase64 = zkfp2.BlobToBase64(CapTmp, cbCapTmp);
-                        byte[] blob = zkfp2.Base64ToBlob(strBase64);
-
                         RegisterCount++;
                         if (RegisterCount >= REGISTER_FINGER_COUNT)
                         {

@@ -174,11 +174,6 @@ namespace libzkfpcsharp
             return Convert.ToBase64String(blob, 0, length);
         }
 
-        public static byte[] Base64ToBlob(string base64)
-        {
-            return Convert.FromBase64String(base64);
-        }
-
         private static void MakeTemplate(byte[] finger, byte[] template)
         {
             BitConverter.GetBytes(TEMPLATE_LENGTH).CopyTo(template, 0);
