@@ -424,7 +424,7 @@ namespace ZkUSB_SLK
                         ret = zkfp2.DBIdentify(mDBHandle, CapTmp, ref fid, ref score);
                         if (ret == zkfp.ZKFP_ERR_OK)
                         {
-                            MessageBox.Show(String.Format("O dedo introduzido já se encontra registado noutro utilizador!"));
+                            MessageBox.Show("O dedo introduzido já se encontra registado noutro utilizador!");
                             break;
                         }
                         // From the second capture on, each capture must match the one stored just
@@ -432,7 +432,7 @@ namespace ZkUSB_SLK
                         // DBMatch returns a score, and zero or less is treated as a mismatch.
                         if (RegisterCount > 0 && (zkfp2.DBMatch(mDBHandle, CapTmp, RegTmps[RegisterCount - 1]) <= 0))
                         {
-                            MessageBox.Show(String.Format("Tem de colocar o mesmo dedos 3 vezes!"));
+                            MessageBox.Show("Tem de colocar o mesmo dedos 3 vezes!");
                             // A mismatched capture is discarded without advancing RegisterCount,
                             // so the user repeats only that step rather than starting over.
                             continue;
