@@ -122,8 +122,6 @@ namespace ZkUSB_SLK
                     nCount = zkfp2.GetDeviceCount();
                     if (nCount > 0)
                     {
-                        ret = zkfp.ZKFP_ERR_OK;
-
                         // Only the first device, index 0, is opened even when GetDeviceCount
                         // reports several.
                         if ((mDevHandle = zkfp2.OpenDevice(0)) == IntPtr.Zero)
@@ -334,9 +332,7 @@ namespace ZkUSB_SLK
         {
             try
             {
-                bool success = false;
-         
-                return success;
+                return false;
             }
             catch
             {
@@ -361,9 +357,7 @@ namespace ZkUSB_SLK
 
         private int GetEnrollNumber(int index)
         {
-            int dwReturn = -1;
-
-            return dwReturn;
+            return -1;
         }
 
         public override string ReadFingerPrint()
@@ -414,7 +408,6 @@ namespace ZkUSB_SLK
 
                     if (ret == zkfp.ZKFP_ERR_OK) // Test if the capture is correct
                     {
-                        ret = zkfp.ZKFP_ERR_OK;
                         waited = 0;
 
                         int fid = 0, score = 0;
